@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Pickup knife, examined with vertical rotation only, with one sound each way.
+/// </summary>
+public class KnifeScript : InteractableObjectArchetype 
+{
+	public AudioClip pickupSound;
+	public AudioClip putDownSound;
+	
+	public override void Awake()
+	{
+		myInteractionID = PlayerInteractionScript.eInteractionID.ketchupBottle;
+		
+		interactionString = "Yer standard issue diner knife";
+		
+		interactionType = InteractableObjectArchetype.eInteractionType.PICKUP;
+		
+		examinationScale = 1.0f;
+		
+		examinationType = InteractableObjectArchetype.eExaminationType.VERTICAL_ONLY;
+	}
+	public override void Start () 
+	{
+		base.Start();
+		pickupSounds = new AudioClip[1];
+		putDownSounds = new AudioClip[1];
+		pickupSounds[0] = pickupSound;
+		putDownSounds[0] = putDownSound;
+	}
+	
+	public override void Update ()
+	{
+		base.Update();
+	}
+	
+	public override void interact()
+	{
+	}
+}

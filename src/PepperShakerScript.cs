@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Pepper shaker pickup with one sound each way.
+/// </summary>
+public class PepperShakerScript : InteractableObjectArchetype 
+{
+	public AudioClip pickupSound;
+	public AudioClip putDownSound;
+	
+	public override void Awake()
+	{
+		myInteractionID = PlayerInteractionScript.eInteractionID.saltShaker;
+		
+		interactionString = "A pepper shaker";
+		
+		interactionType = InteractableObjectArchetype.eInteractionType.PICKUP;
+		
+		examinationScale = 1.0f;
+		
+		examinationType = InteractableObjectArchetype.eExaminationType.LATERAL_ONLY;
+	}
+	public override void Start () 
+	{
+		base.Start();
+		pickupSounds = new AudioClip[1];
+		putDownSounds = new AudioClip[1];
+		pickupSounds[0] = pickupSound;
+		putDownSounds[0] = putDownSound;
+	}
+	
+	public override void Update ()
+	{
+		base.Update();
+	}
+	
+	public override void interact()
+	{
+	}
+}

@@ -187,9 +187,13 @@ public abstract class InteractableObjectArchetype : MonoBehaviour
 			int index = 0;
 			foreach (Renderer r in rs)
 			{
-				// Renderers tagged 3DTextLabel are also skipped here but were cached in Start, so
-				// one ahead of others shifts the indices against the cached arrays.
-				if (!r.CompareTag("3DTextLabel") && !r.CompareTag("NoHighlight"))
+				// Renderers tagged 3DTextLabel keep their own material, but were cached in Start, so
+				// they still take their slot in the cached arrays.
+				if (r.CompareTag("3DTextLabel"))
+				{
+					index++;
+				}
+				else if (!r.CompareTag("NoHighlight"))
 				{
 					// Every highlighted renderer shares one material asset, re-fed each child's
 					// cached colour, texture and normal map.

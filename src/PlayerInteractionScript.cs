@@ -255,7 +255,7 @@ public class PlayerInteractionScript : MonoBehaviour {
 			{
 				//Call appropriate interaction function.
 				//Don't use string comparison because it has poor performance and creates GC garbage
-				if(currentInteractionObject.GetComponent<InteractableObjectArchetype>().getInteractionType() == InteractableObjectArchetype.eInteractionType.STATIONARY)
+				if(currentInteractionObject.GetComponent<InteractableObjectArchetype>().getInteractionType() == InteractableObjectArchetype.eInteractionType.STATIC)
 				{
 					switch(currentInteractionObject.GetComponent<InteractableObjectArchetype>().getInteractionID())
 					{

@@ -21,8 +21,11 @@ public static class Levels
 
 	public static void Register()
 	{
-		Engine.RegisterPrefab("Coin", Finish(Coin()));
-		Engine.RegisterPrefab("Compound45Record", Finish(Record()));
+		GameObject coin = Coin();
+		GameObject record = Record();
+		Finish();
+		Engine.RegisterPrefab("Coin", coin);
+		Engine.RegisterPrefab("Compound45Record", record);
 		Engine.RegisterLevel("mainMenu", MainMenu);
 		Engine.RegisterLevel("diner", Diner);
 		Engine.RegisterLevel("tutorialLevel", Tutorial);
@@ -33,7 +36,7 @@ public static class Levels
 		Make("GameOptionsManager", "GameOptionsManager", Vector3.zero).AddComponent<GameOptionsManagerScript>();
 		Make("MainMenu", "Untagged", Vector3.zero).AddComponent<MainMenuScript>();
 		Make("MenuRecord", "Untagged", new Vector3(-1.0f, 1.0f, 3.0f)).AddComponent<MenuRecordScript>();
-		Finish(null);
+		Finish();
 	}
 
 	static void Diner()
@@ -105,7 +108,7 @@ public static class Levels
 		Child(ashtray, "SmokeEmitter", "Untagged", new Vector3(0.0f, 0.1f, 0.0f)).AddComponent<SmokeEmitterScript>();
 
 		Jukebox();
-		Finish(null);
+		Finish();
 	}
 
 	static void Jukebox()
@@ -188,7 +191,7 @@ public static class Levels
 		GameObject noInheritance = Make("InteractableNoInheritance", "Untagged", backRoom + Vector3.right);
 		noInheritance.AddComponent<InteractableNoInheritance>().interactionString = "No inheritance";
 		noInheritance.AddComponent<Renderer>();
-		Finish(null);
+		Finish();
 	}
 
 	/// <summary>The player rig: look, walk, interaction and reticle, with the camera and what hangs on it.</summary>
@@ -275,7 +278,7 @@ public static class Levels
 	}
 
 	/// <summary>Fills the sound, texture, material and font fields that the engine's editor would fill with blank placeholders named after the field.</summary>
-	static GameObject Finish(GameObject result)
+	static void Finish()
 	{
 		foreach (GameObject thing in built)
 		{
@@ -307,7 +310,6 @@ public static class Levels
 			}
 		}
 		built.Clear();
-		return result;
 	}
 
 	static Texture2D Placeholder(string name)

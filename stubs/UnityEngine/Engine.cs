@@ -76,7 +76,7 @@ namespace UnityEngine
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 			foreach (GameObject g in Live())
 			{
-				scripts.AddRange(g.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+				scripts.AddRange(g.GetComponents<MonoBehaviour>());
 			}
 			foreach (MonoBehaviour b in scripts)
 			{
@@ -149,12 +149,9 @@ namespace UnityEngine
 			build();
 			foreach (GameObject g in objects.GetRange(first, objects.Count - first))
 			{
-				foreach (Component c in g.components.ToArray())
+				foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
 				{
-					if (c is MonoBehaviour)
-					{
-						((MonoBehaviour)c).Wake();
-					}
+					b.Wake();
 				}
 			}
 		}
@@ -165,7 +162,7 @@ namespace UnityEngine
 			List<Collider> colliders = new List<Collider>();
 			foreach (GameObject g in Live())
 			{
-				colliders.AddRange(g.components.FindAll(c => c is Collider).ConvertAll(c => (Collider)c));
+				colliders.AddRange(g.GetComponents<Collider>());
 			}
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < colliders.Count; i++)

@@ -45,13 +45,13 @@ public class CoffeeMakerSwitchScript : InteractableObjectArchetype {
 	public override void interact ()
 	{
 
-		// The switch starts on; turning it off starts the toggle animation at its end time with
-		// positive speed.
+		// The switch starts on; turning it off plays the toggle animation forwards from its
+		// start.
 		if (switchTurnedOn)
 		{
 			switchTurnedOn = false;
 			myAnimation["ToggleSwitch"].speed = animationSpeed;
-			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
+			myAnimation["ToggleSwitch"].time = 0.0f;
 			myAnimation.Play();
 			audio.clip = coffeeMakerSwitchSound;
 			audio.Play();
@@ -62,9 +62,9 @@ public class CoffeeMakerSwitchScript : InteractableObjectArchetype {
 		else
 		{	
 			switchTurnedOn = true;
-			// Turning it on plays the toggle backwards; the time is not reset, so it runs from
-			// wherever the last play stopped.
+			// Turning it on plays the toggle backwards from its end.
 			myAnimation["ToggleSwitch"].speed = -animationSpeed;
+			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
 			myAnimation.Play();
 			audio.clip = coffeeMakerSwitchSound;
 			audio.Play();

@@ -45,9 +45,9 @@ public class FanSwitchScript : InteractableObjectArchetype
 		{
 			switchTurnedOn = false;
 			myAnimation["ToggleSwitch"].speed = animationSpeed;
-			// Turning off also sets time to the clip's end; with a positive speed this plays
-			// little of the clip.
-			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
+			// Turning off plays the clip forwards from its start, and turning on plays it
+			// backwards from its end.
+			myAnimation["ToggleSwitch"].time = 0.0f;
 			myAnimation.Play();
 			audio.clip = switchDown;
 			audio.Play();
@@ -62,6 +62,7 @@ public class FanSwitchScript : InteractableObjectArchetype
 		{
 			switchTurnedOn = true;
 			myAnimation["ToggleSwitch"].speed = -animationSpeed;
+			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
 			myAnimation.Play();
 			audio.clip = switchUp;
 			audio.Play();

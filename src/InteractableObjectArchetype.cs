@@ -80,6 +80,7 @@ public abstract class InteractableObjectArchetype : MonoBehaviour
 	
 	protected Renderer[] childRenderers;
 	protected Material[] childMaterials;
+	protected Material[] childHighlightMaterials;
     protected Shader[] childShaders;
 
 	protected Texture[] childTextures;
@@ -128,6 +129,7 @@ public abstract class InteractableObjectArchetype : MonoBehaviour
 		Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
 
 		childMaterials = new Material[renderers.Length];
+		childHighlightMaterials = new Material[renderers.Length];
 		childShaders = new Shader[renderers.Length];
 
 		childTextures = new Texture[renderers.Length];
@@ -144,6 +146,7 @@ public abstract class InteractableObjectArchetype : MonoBehaviour
 			if (!r.CompareTag("NoHighlight")) // means any texts we attached
 			{
 				childMaterials[index] = r.material;
+				childHighlightMaterials[index] = new Material(myHighlightMaterial);
 				childShaders[index] = r.material.shader;
 				childTextures[index] = r.material.mainTexture;
 				
@@ -195,18 +198,19 @@ public abstract class InteractableObjectArchetype : MonoBehaviour
 				}
 				else if (!r.CompareTag("NoHighlight"))
 				{
-					// Every highlighted renderer shares one material asset, re-fed each child's
-					// cached colour, texture and normal map.
-					r.material = myHighlightMaterial;
-					r.material.SetColor("_Color", childColors[index]);
-					r.material.SetTexture("_MainTex", childTextures[index]);
+					// Each highlighted renderer has its own copy of the highlight material, made in
+					// Start and re-fed its cached colour, texture and normal map. The copy is changed
+					// directly, since reading r.material after assigning it clones a new one each frame.
+					r.material = childHighlightMaterials[index];
+					childHighlightMaterials[index].SetColor("_Color", childColors[index]);
+					childHighlightMaterials[index].SetTexture("_MainTex", childTextures[index]);
 					if (childNormals[index]) //make sure not null
 					{
-					r.material.SetTexture("_BumpMap", childNormals[index]);
+					childHighlightMaterials[index].SetTexture("_BumpMap", childNormals[index]);
 					}
 					else
 					{
-						r.material.SetTexture("_BumpMap", null );
+						childHighlightMaterials[index].SetTexture("_BumpMap", null );
 					}
 
 					index++;

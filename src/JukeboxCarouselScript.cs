@@ -67,7 +67,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 	private Quaternion 			recordPlayerArmBaseRotationPerStep;
 	private Quaternion 			recordPlayerArmBaseStartRotation;
 	private Quaternion 			recordPlayerArmBaseMaxRotation;
-	private Quaternion 			recordPlayerArmBaseRotationPerStepMovingDown;
+	private Quaternion 			recordPlayerArmBaseRotationPerStepMovingDown = Quaternion.identity;
 	private Vector3 			recordStartPosition;
 	private int 				recordRotationSpinUpStepCount;
 
@@ -528,10 +528,16 @@ public class JukeboxCarouselScript : MonoBehaviour {
 		}
 		else if(currentState == eCarouselState.POWERING_ON)
 		{
-			// Power-on resumes carousel rotation silently, but it never lifts a record and ends
-			// idle.
+			// Power-on resumes carousel rotation with its loop sound, but it never lifts a record
+			// and ends idle.
 			if(previousState == eCarouselState.ROTATING_CAROUSEL)
 			{
+				if(stepsToTarget != 0 && audio.isPlaying == false)
+				{
+					audio.clip = carouselRotationLoop;
+					audio.loop = true;
+					audio.Play ();
+				}
 				if(stepsToTarget > 0)
 				{
 					transform.rotation = transform.rotation * rotationPerStep;		
@@ -544,6 +550,10 @@ public class JukeboxCarouselScript : MonoBehaviour {
 				}
 				else
 				{
+					audio.clip = carouselStopSound;
+					audio.loop = false;
+					audio.Play ();
+
 					currentRecordIndex = targetRecordIndex;
 			
 					currentState = eCarouselState.IDLE;
@@ -563,6 +573,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 					recordMoveStepsLeft--;
 					currentRecord.transform.position = currentRecord.transform.position + recordPositionPerStep;
 					recordTurner.transform.localPosition = recordTurner.transform.localPosition + recordTurnerPositionPerStep;
+					recordPlayerArm.transform.rotation = recordPlayerArm.transform.rotation * recordPlayerArmRotationPerStep;
 				}
 				else
 				{
@@ -579,6 +590,8 @@ public class JukeboxCarouselScript : MonoBehaviour {
 					recordMoveStepsLeft++;
 					currentRecord.transform.position = currentRecord.transform.position - recordPositionPerStep;
 					recordTurner.transform.localPosition = recordTurner.transform.localPosition - recordTurnerPositionPerStep;
+					recordPlayerArm.transform.rotation = recordPlayerArm.transform.rotation * Quaternion.Inverse(recordPlayerArmRotationPerStep);
+					recordPlayerArmBase.transform.rotation = recordPlayerArmBase.transform.rotation * recordPlayerArmBaseRotationPerStepMovingDown;
 				}
 				else
 				{
@@ -586,6 +599,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 					currentState = eCarouselState.IDLE;
 					currentRecord.transform.position = recordStartPosition;
 					recordArm.transform.position = recordArmStartPosition;
+					recordPlayerArmBase.transform.rotation = recordPlayerArmBaseStartRotation;
 				}
 			}
 			else if(previousState == eCarouselState.SPIN_UP)
@@ -637,8 +651,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 			{
 				Debug.LogError("JukeboxCarousel:: Carousel asked to rotate to "+ recordIndex + ", beyond total recordCount!");
 			}
-
-			if(recordBank[recordIndex]) //check in case of missing records
+			else if(recordBank[recordIndex]) //check in case of missing records
 			{
 				rotationOccurred = true;
 
@@ -686,6 +699,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 			}
 
 			jukeboxSpeaker.audio.Stop();
+			audio.Stop();
 			currentState = eCarouselState.POWERED_OFF;
 		}
 	}

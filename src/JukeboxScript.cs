@@ -240,7 +240,11 @@ public class JukeboxScript : MonoBehaviour
 	
 	public void unplug()
 	{
-		previousState = currentState;
+		// A cut during POWERING_ON keeps the state from before the first cut, as the carousel does.
+		if(currentState != eJukeboxState.POWERING_ON)
+		{
+			previousState = currentState;
+		}
 		currentState = eJukeboxState.POWERED_OFF;
 		// Clearing here keeps a half-made selection from surviving the power cycle.
 		clearSongSelection();

@@ -53,8 +53,8 @@ public class LightSwitchScript : InteractableObjectArchetype
 		{
 			switchTurnedOn = false;
 			myAnimation["ToggleSwitch"].speed = animationSpeed;
-			// As with the fan switch, turning off starts the clip at its end.
-			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
+			// As with the fan switch, turning off plays the clip forwards from its start.
+			myAnimation["ToggleSwitch"].time = 0.0f;
 			myAnimation.Play();
 			audio.clip = switchDown;
 			audio.Play();
@@ -69,6 +69,7 @@ public class LightSwitchScript : InteractableObjectArchetype
 		{
 			switchTurnedOn = true;
 			myAnimation["ToggleSwitch"].speed = -animationSpeed;
+			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
 			myAnimation.Play();
 			audio.clip = switchUp;
 			audio.Play();

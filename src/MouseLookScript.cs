@@ -54,10 +54,11 @@ public class MouseLookScript : MonoBehaviour
 				if(rotationSum > panRestrictionAngle)
 				{	
 					// At the limit, only movement back toward the centre is counted, and the body
-					// is not turned by it.
+					// turns with it so that it stays in step with the sum.
 					if(rotationX < 0.0F)
 					{
 						rotationSum += rotationX;
+						transform.Rotate(0, rotationX, 0);
 					}
 				}
 				else if(rotationSum < -panRestrictionAngle)
@@ -65,6 +66,7 @@ public class MouseLookScript : MonoBehaviour
 					if(rotationX > 0.0F)
 					{
 						rotationSum += rotationX;
+						transform.Rotate(0, rotationX, 0);
 					}
 				}
 				else

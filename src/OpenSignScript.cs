@@ -62,7 +62,7 @@ public class OpenSignScript : InteractableObjectArchetype
 			switchTurnedOn = true;
 			haveTriedSwitch = true;
 			myAnimation["ToggleSwitch"].speed = animationSpeed;
-			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
+			myAnimation["ToggleSwitch"].time = 0.0f;
 			myAnimation.Play();
 			audio.clip = switchSound;
 			// Looping is cleared so the switch click ends and Update can swap in the buzz.
@@ -77,6 +77,7 @@ public class OpenSignScript : InteractableObjectArchetype
 		{
 			switchTurnedOn = false;
 			myAnimation["ToggleSwitch"].speed = -animationSpeed;
+			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
 			myAnimation.Play();
 			// Turning off replaces the looping buzz with the non-looping click, which silences the
 			// buzz.

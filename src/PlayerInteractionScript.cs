@@ -406,9 +406,9 @@ public class PlayerInteractionScript : MonoBehaviour {
 					tempPickupObject.transform.RotateAround(theExaminationRotation.transform.position, theExaminationRotation.transform.up, Input.GetAxis("Mouse X") * objectExaminationMouseSensitivity);
 					break;
 				case InteractableObjectArchetype.eExaminationType.VERTICAL_ONLY:
-					// VERTICAL_ONLY turns Mouse Y around the pivot's up axis, the same axis as
-					// LATERAL_ONLY.
-					tempPickupObject.transform.RotateAround(theExaminationRotation.transform.position, theExaminationRotation.transform.up, Input.GetAxis("Mouse Y") * objectExaminationMouseSensitivity);
+					// VERTICAL_ONLY turns Mouse Y around the pivot's right axis, tilting the item up
+					// and down.
+					tempPickupObject.transform.RotateAround(theExaminationRotation.transform.position, theExaminationRotation.transform.right, Input.GetAxis("Mouse Y") * objectExaminationMouseSensitivity);
 					break;
 				case InteractableObjectArchetype.eExaminationType.FIXED:
 					break;
@@ -423,8 +423,16 @@ public class PlayerInteractionScript : MonoBehaviour {
 			if(showInGameMenu)
 			{
 				showInGameMenu = false;
-				gameObject.GetComponent<MouseLookScript>().enableLook();
-				gameObject.GetComponent<CharacterMotorScript>().enableControl();
+				// Look and walk stay locked while an item is held or a fade runs, and walk while
+				// seated, as they were before the pause.
+				if(!holdingObject && !currentlyFading)
+				{
+					gameObject.GetComponent<MouseLookScript>().enableLook();
+					if(!isSittingDown)
+					{
+						gameObject.GetComponent<CharacterMotorScript>().enableControl();
+					}
+				}
 				// Time.timeScale 0 freezes physics and anything scaled by Time.deltaTime while the
 				// menu shows, and resuming sets it back to 1.
 				Time.timeScale = 1.0f;
@@ -555,7 +563,8 @@ public class PlayerInteractionScript : MonoBehaviour {
 		//Fade-in/out stuff
 		if(currentlyFading)
 		{
-			if(!finishedPreviousFade)
+			// OnGUI runs for several events a frame, so the fade steps on the Repaint event alone.
+			if(!finishedPreviousFade && Event.current.type == EventType.Repaint)
 			{
 				// fadeRate 0.2 per second makes a full fade between 0 and 1 take about 5 seconds.
 				alpha += (fadeDirection * fadeRate * Time.deltaTime);

@@ -34,13 +34,7 @@ public class RecordDetectorScript : MonoBehaviour {
 			recordDetected = true;
 			currentRecord = other.gameObject;
 		}
-		else
-		{
-			// Any other collider entering clears a record that may still be inside; OnTriggerStay
-			// sets it again while the record remains.
-			recordDetected = false;
-			currentRecord = null;
-		}
+		// Any other collider entering, staying or leaving leaves the record's state as it is.
 	}
 
 	private void OnTriggerStay(Collider other)
@@ -50,18 +44,15 @@ public class RecordDetectorScript : MonoBehaviour {
 			recordDetected = true;
 			currentRecord = other.gameObject;
 		}
-		else
-		{
-			recordDetected = false;
-			currentRecord = null;
-		}
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
-		// Any collider leaving clears the state, even if it was not the record.
-		recordDetected = false;
-		currentRecord = null;
+		if(other.gameObject == currentRecord)
+		{
+			recordDetected = false;
+			currentRecord = null;
+		}
 	}
 
 	public GameObject getCurrentRecord() {return currentRecord;}

@@ -44,7 +44,7 @@ public class TutorialSwitchScript : InteractableObjectArchetype
 			
 			// Switch Animation
 			myAnimation["ToggleSwitch"].speed = animationSpeed;
-			myAnimation["ToggleSwitch"].time = myAnimation["ToggleSwitch"].length;
+			myAnimation["ToggleSwitch"].time = 0.0f;
 			myAnimation.Play();
 			
 			// Switch SoundFX

@@ -6,6 +6,15 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter }
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The event that OnGUI runs for; the stand-in runs OnGUI once a frame, for Repaint.</summary>
+	public class Event
+	{
+		public EventType type = EventType.Repaint;
+		public static readonly Event current = new Event();
+	}
+
 	public class GUIStyleState
 	{
 		public Color textColor;

@@ -131,6 +131,14 @@ namespace UnityEngine
 
 		public Material(string name) : this(Shader.Find("Diffuse")) { this.name = name; }
 
+		/// <summary>A copy with the source's shader, name and properties.</summary>
+		public Material(Material source)
+		{
+			shader = source.shader;
+			name = source.name;
+			properties = new Dictionary<string, object>(source.properties);
+		}
+
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public bool HasProperty(string property) { return properties.ContainsKey(property); }

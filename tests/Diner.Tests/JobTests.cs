@@ -82,18 +82,18 @@ public class JobTests
 	public void AimingShowsTheCaptionHighlightsAndActivatesTheReticle()
 	{
 		Play.Level("START GAME");
-		Material highlight = Resources.Load("MyHighlightMaterial") as Material;
+		Object cube = Resources.Load("TestCubemap");
 		GameObject menu = Play.Aim("DinerMenu");
 		Play.Frames(1);
 		Assert.True(Play.Shows("label: Pickup: A menu"));
 		Assert.True(Play.Shows("texture: activeReticleTexture a0.7"));
-		Assert.Same(highlight, menu.renderer.material);
+		Assert.Same(cube, menu.renderer.material.GetTexture("_Cube"));
 
 		Play.Mouse(3.0f / 15.0f, 0);
 		Play.Frames(1);
 		Assert.DoesNotContain(GUI.drawn, item => item.StartsWith("label: Pickup"));
 		Assert.True(Play.Shows("texture: unactiveReticleTexture a0.5"));
-		Assert.NotSame(highlight, menu.renderer.material);
+		Assert.Null(menu.renderer.material.GetTexture("_Cube"));
 	}
 
 	[Fact]
@@ -189,11 +189,13 @@ public class JobTests
 	{
 		Play.Level("START GAME");
 		Transform fan = GameObject.FindGameObjectWithTag("CeilingFan").transform;
-		Play.Use("FanSwitch");
+		GameObject fanSwitch = Play.Use("FanSwitch");
+		Assert.True(fanSwitch.animation.IsPlaying("ToggleSwitch"));
 		Quaternion stopped = fan.rotation;
 		Play.Frames(5);
 		Assert.True(stopped == fan.rotation);
 		Play.Press(KeyCode.E);
+		Assert.True(fanSwitch.animation.IsPlaying("ToggleSwitch"));
 		Play.Frames(1);
 		Assert.True(Quaternion.Angle(stopped, fan.rotation) > 5.0f);
 	}
@@ -203,12 +205,14 @@ public class JobTests
 	{
 		Play.Level("START GAME");
 		GameObject sign = Play.Use("OpenSignSwitch");
+		Assert.True(sign.animation.IsPlaying("ToggleSwitch"));
 		Assert.All(sign.GetComponentsInChildren<Light>(), l => Assert.True(l.enabled));
 		var sounds = Play.SoundsOf(() => Play.Frames(70));
 		Assert.Equal(new[] { "signBuzzLoop" }, sounds.ToArray());
 		Assert.True(sign.audio.loop);
 		Assert.True(Play.Shows("label: It's the switch for the open sign."));
 		Play.Press(KeyCode.E);
+		Assert.True(sign.animation.IsPlaying("ToggleSwitch"));
 		Assert.All(sign.GetComponentsInChildren<Light>(), l => Assert.False(l.enabled));
 		Play.Frames(70);
 		Assert.False(sign.audio.isPlaying);
@@ -285,6 +289,10 @@ public class JobTests
 		{
 			Play.Mouse(2, 0);
 		}
+		Assert.Equal(seated + 90.0f, Play.Player.transform.eulerAngles.y, 2);
+		Play.Mouse(-2, 0);
+		Play.Mouse(2, 0);
+		Play.Mouse(2, 0);
 		Assert.Equal(seated + 90.0f, Play.Player.transform.eulerAngles.y, 2);
 
 		Play.Press(KeyCode.X);

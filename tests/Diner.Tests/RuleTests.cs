@@ -108,13 +108,53 @@ public class JukeboxRuleTests
 	}
 
 	[Fact]
-	public void RestoringThePowerGivesBackACoinPaidBeforeTheCut()
+	public void RestoringThePowerGivesBackACoinPaidBeforeTheCutEvenAfterASecondCutWhilePoweringOn()
 	{
 		Jukebox.Paid();
 		Play.Use("JukeboxPlug");
 		var sounds = Play.SoundsOf(() => { Play.Press(KeyCode.E); Play.Frames(2); });
 		Assert.Contains("returnCoinSound", sounds);
 		Assert.Equal(Jukebox.Chute, Jukebox.ReturnedCoin.transform.position);
+
+		Jukebox.Pay();
+		Play.Use("JukeboxPlug");
+		Play.Press(KeyCode.E);
+		sounds = Play.SoundsOf(() => { Play.Press(KeyCode.E); Play.Press(KeyCode.E); Play.Frames(2); });
+		Assert.Contains("returnCoinSound", sounds);
+	}
+
+	[Fact]
+	public void CuttingThePowerMidTurnSilencesTheCarouselUntilTheTurnResumes()
+	{
+		Jukebox.Paid();
+		Play.Use("JukeboxSelectorD");
+		Play.Use("JukeboxSelector0");
+		AudioSource carousel = GameObject.FindGameObjectWithTag("JukeboxCarousel").audio;
+		Jukebox.Until(() => carousel.clip.name == "carouselRotationLoop");
+		Play.Use("JukeboxPlug");
+		Play.Frames(10);
+		Assert.False(carousel.isPlaying);
+
+		Play.Press(KeyCode.E);
+		Assert.True(carousel.isPlaying && carousel.loop);
+		Jukebox.Until(() => carousel.clip.name == "carouselStopSound");
+		Play.Frames(60);
+		Assert.False(carousel.isPlaying);
+	}
+
+	[Fact]
+	public void AnotherColliderBesideTheRecordLeavesItDetectedAndPlayable()
+	{
+		Jukebox.Paid();
+		GameObject detector = GameObject.FindGameObjectWithTag("RecordDetector");
+		Collider part = new GameObject("RecordArmPart").AddComponent<Collider>();
+		part.radius = 0.02f;
+		part.transform.position = detector.transform.position;
+		Play.Frames(2);
+		Assert.Equal(Color.green, detector.renderer.material.color);
+		Play.Use("JukeboxSelectorA");
+		Play.Use("JukeboxSelector0");
+		Jukebox.Until(() => GameObject.FindGameObjectWithTag("JukeboxSpeaker").audio.isPlaying);
 	}
 
 	[Fact]
@@ -125,9 +165,11 @@ public class JukeboxRuleTests
 		Play.Frames(1);
 		Material mesh = GameObject.FindGameObjectWithTag("SelectorButton").renderer.material;
 		Material label = GameObject.FindGameObjectWithTag("3DTextLabel").renderer.material;
-		Assert.Same(Resources.Load("MyHighlightMaterial"), mesh);
+		Assert.Same(Resources.Load("TestCubemap"), mesh.GetTexture("_Cube"));
 		Assert.Equal(new Color(0.9f, 0.85f, 0.7f), mesh.GetColor("_Color"));
 		Assert.Equal("buttonTexture", mesh.GetTexture("_MainTex").name);
+		Assert.Same(Resources.Load("TestCubemap"), button.renderer.material.GetTexture("_Cube"));
+		Assert.Equal(Color.white, button.renderer.material.GetColor("_Color"));
 		Assert.Equal("SelectorLabel", label.name);
 		Assert.Equal(Color.black, label.color);
 	}
@@ -149,10 +191,12 @@ public class PlayerRuleTests
 
 		GameObject fork = Play.Use("Fork");
 		held = fork.transform.rotation;
+		Vector3 right = fork.transform.right;
 		Play.Mouse(2, 0);
 		Assert.True(held == fork.transform.rotation);
 		Play.Mouse(0, 2);
 		Assert.Equal(16.0f, Quaternion.Angle(held, fork.transform.rotation), 2);
+		Assert.True(right == fork.transform.right);
 	}
 
 	[Fact]

@@ -212,7 +212,7 @@ public class PlayerInteractionScript : MonoBehaviour {
 						}
 						else
 						{
-							currentInteractionString = string.Empty + hitInfo.transform.GetComponent<InteractableObjectArchetype>().interactionString;
+							currentInteractionString = hitInfo.transform.GetComponent<InteractableObjectArchetype>().interactionString;
 						}
 						hitInfo.transform.GetComponent<InteractableObjectArchetype>().highlightObject();
 						currentInteractionObject = hitInfo.transform.gameObject;

@@ -11,7 +11,7 @@ public class SaltShakerScript : InteractableObjectArchetype {
 	{
 		myInteractionID = PlayerInteractionScript.eInteractionID.saltShaker;
 		interactionString = "A salt shaker";
-		interactionType = eInteractionType.PICKUP;;
+		interactionType = eInteractionType.PICKUP;
 		examinationScale = 1;
 		examinationType = eExaminationType.LATERAL_ONLY;
 	}

@@ -134,7 +134,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 	private int SONG_INDEX_THE_EVERLY_BROTHERS_CLAUDETTE					= 47;
 
 	private int SONG_INDEX_JIMMY_DORSEY_SO_RARE							= 24;
-	private int SONG_INDEX_JIMMY_DORSEY__SOPHISTICATED_SWING				= 25;
+	private int SONG_INDEX_JIMMY_DORSEY_SOPHISTICATED_SWING				= 25;
 
 
 	// Use this for initialization
@@ -200,7 +200,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 		songFilenames[SONG_INDEX_THE_EVERLY_BROTHERS_CLAUDETTE] 			= "Claudette";
 
 		songFilenames[SONG_INDEX_JIMMY_DORSEY_SO_RARE] 						= "SoRare";	
-		songFilenames[SONG_INDEX_JIMMY_DORSEY__SOPHISTICATED_SWING] 		= "SophisticatedSwing";
+		songFilenames[SONG_INDEX_JIMMY_DORSEY_SOPHISTICATED_SWING] 		= "SophisticatedSwing";
 
 
 
@@ -232,7 +232,7 @@ public class JukeboxCarouselScript : MonoBehaviour {
 		recordLabelMaterialNames[SONG_INDEX_THE_EVERLY_BROTHERS_CLAUDETTE] 			= "45RecordLabelClaudette";
 
 		recordLabelMaterialNames[SONG_INDEX_JIMMY_DORSEY_SO_RARE] 						= "45RecordLabelSoRare";	
-		recordLabelMaterialNames[SONG_INDEX_JIMMY_DORSEY__SOPHISTICATED_SWING] 		= "45RecordLabelSophisticatedSwing";
+		recordLabelMaterialNames[SONG_INDEX_JIMMY_DORSEY_SOPHISTICATED_SWING] 		= "45RecordLabelSophisticatedSwing";
 
 
 
@@ -713,11 +713,11 @@ public class JukeboxCarouselScript : MonoBehaviour {
 
 	public bool isCarouselPlaying()
 	{
-		return (currentState ==  eCarouselState.PLAYING_RECORD)? true : false;
+		return currentState == eCarouselState.PLAYING_RECORD;
 	}
 
 	public bool isCarouselIdle()
 	{
-		return (currentState ==  eCarouselState.IDLE)? true : false;
+		return currentState == eCarouselState.IDLE;
 	}
 }

@@ -51,18 +51,18 @@ public class CoffeeMakerScript : InteractableObjectArchetype {
 
 		// Emitters are matched by object name, so renaming them in the scene leaves the fields
 		// unset; Clear removes particles left from the editor.
-		ParticleSystem[]  temp = gameObject.GetComponentsInChildren<ParticleSystem>();
-		foreach (ParticleSystem tempSys in temp)
+		ParticleSystem[] emitters = gameObject.GetComponentsInChildren<ParticleSystem>();
+		foreach (ParticleSystem emitter in emitters)
 		{
-			if (tempSys.name == "CoffeeMakerLiquid")
+			if (emitter.name == "CoffeeMakerLiquid")
 			{
-				coffeeLiquid = tempSys;
+				coffeeLiquid = emitter;
 			}
-			if (tempSys.name == "CoffeeMakerSteam")
+			if (emitter.name == "CoffeeMakerSteam")
 			{
-				coffeeSteam = tempSys;
+				coffeeSteam = emitter;
 			}
-			tempSys.Clear();
+			emitter.Clear();
 		}
 
 		if (!coffeeLiquid || !coffeeSteam)

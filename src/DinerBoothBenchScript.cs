@@ -42,12 +42,12 @@ public class DinerBoothBenchScript : InteractableObjectArchetype {
 			Debug.LogError("DinerBoothSeat:: Cannot find player!");
 		}
 		
-		Transform[] tempTransform = gameObject.GetComponentsInChildren<Transform>();
-		foreach (Transform tempChildTransform in tempTransform)
+		Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+		foreach (Transform child in children)
 		{
-			if (tempChildTransform.CompareTag("DinerBoothSeatTransform"))
+			if (child.CompareTag("DinerBoothSeatTransform"))
 			{
-				myDinerBoothSeatTransform = tempChildTransform.transform;
+				myDinerBoothSeatTransform = child;
 			}
 		}
 		

@@ -95,12 +95,12 @@ public class JukeboxScript : MonoBehaviour
 	//called after 1
 	private void Start () 
 	{
-		GameObject[] temp = GameObject.FindGameObjectsWithTag("Interactable");
+		GameObject[] interactables = GameObject.FindGameObjectsWithTag("Interactable");
 		alphaSelectorButtons = new GameObject[0];
 		numericSelectorButtons = new GameObject[0];
 		// Every "Interactable" object must carry an InteractableObjectArchetype or GetComponent
 		// returns null here.
-		foreach(GameObject objInScene in temp)
+		foreach(GameObject objInScene in interactables)
 		{
 			if(objInScene.GetComponent<InteractableObjectArchetype>().getInteractionID() == PlayerInteractionScript.eInteractionID.jukeboxAlphaSelector)
 			{

@@ -45,32 +45,31 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	
 	void OnGUI() {
-		// Despite the name, this anchors the menu 400 pixels from the right edge, not at the
-		// centre.
-		float screenCenterX = Screen.width - 400;
-		float screenCenterY = 256;
+		// The menu is anchored 400 pixels from the right edge.
+		float menuLeft = Screen.width - 400;
+		float menuTop = 256;
 		
 		float buttonWidth = 180;
-		if (GUI.Button(new Rect(screenCenterX, screenCenterY, buttonWidth, 32), "START GAME")) 
+		if (GUI.Button(new Rect(menuLeft, menuTop, buttonWidth, 32), "START GAME")) 
 		{
 			Application.LoadLevel("diner");
 		}
-		if (GUI.Button(new Rect(screenCenterX, screenCenterY + 64, buttonWidth, 32), "TUTORIAL")) 
+		if (GUI.Button(new Rect(menuLeft, menuTop + 64, buttonWidth, 32), "TUTORIAL")) 
 		{
 			Application.LoadLevel("tutorialLevel");
 		}
-		if (GUI.Button(new Rect(screenCenterX, screenCenterY + 128, buttonWidth, 32), "QUIT TO DESKTOP")) 
+		if (GUI.Button(new Rect(menuLeft, menuTop + 128, buttonWidth, 32), "QUIT TO DESKTOP")) 
 		{
 			Application.Quit();
 		}
-		GUI.Label(new Rect(screenCenterX, screenCenterY + 256, buttonWidth, 32), ("Mouse Sensitivity [" + mouseSensitivitySliderValue + "]"));
+		GUI.Label(new Rect(menuLeft, menuTop + 256, buttonWidth, 32), ("Mouse Sensitivity [" + mouseSensitivitySliderValue + "]"));
 		// Range 1 to 25 bounds the sensitivity the look script will read.
-		mouseSensitivitySliderValue = GUI.HorizontalSlider(new Rect(screenCenterX, screenCenterY+256+32, buttonWidth*2, 32), mouseSensitivitySliderValue, 1.0f, 25.0f);
+		mouseSensitivitySliderValue = GUI.HorizontalSlider(new Rect(menuLeft, menuTop+256+32, buttonWidth*2, 32), mouseSensitivitySliderValue, 1.0f, 25.0f);
 		// Written every GUI event, so the option always matches the slider even without a drag.
 		theGameOptionsManager.GetComponent<GameOptionsManagerScript>().setMouseSensitivity(mouseSensitivitySliderValue);
 		
 		#region AUDIO_STUFF
-		GUI.Label(new Rect(screenCenterX, screenCenterY + 320, (buttonWidth*2), 32), "Experienced Best with 5.1 Surround Sound Audio");
+		GUI.Label(new Rect(menuLeft, menuTop + 320, (buttonWidth*2), 32), "Experienced Best with 5.1 Surround Sound Audio");
 		#endregion
 	}
 }
